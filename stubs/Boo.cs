@@ -31,14 +31,7 @@ namespace Boo.Lang.Runtime
 
 		public static void SetSlice(object target, string name, object[] args)
 		{
-			if (target is IDictionary dictionary)
-			{
-				dictionary[args[0]] = args[1];
-			}
-			else
-			{
-				((IList)target)[Convert.ToInt32(args[0])] = args[1];
-			}
+			((IDictionary)target)[args[0]] = args[1];
 		}
 
 		public static void SetProperty(object target, string name, object value)
