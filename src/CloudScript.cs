@@ -36,13 +36,13 @@ public class CloudScript : MonoBehaviour
 			RuntimeServices.SetProperty(((Component)defaultClouds[cloudIndex]).gameObject.GetComponent("EllipsoidParticleEmitter"), "worldVelocity", cloudVelocity);
 			cloudIndex = checked(cloudIndex + 1);
 		}
-		// Pre-fills the sky with 200 clouds. Each is simulated ahead by a random 0 to 10 seconds
-		// so they start at different ages.
+		// Pre-fills the sky with 200 clouds at different ages. Simulate ages every cloud already
+		// emitted, so each one passes a small random step: the first ends up about 10 seconds old.
 		if (defaultClouds.Length > 0 && defaultClouds[0] != null)
 		{
 			for (int i = 0; i < initialCloudCount; i = checked(i + 1))
 			{
-				MakeCloud(UnityEngine.Random.value * 10f);
+				MakeCloud(UnityEngine.Random.value * 20f / initialCloudCount);
 			}
 		}
 	}
@@ -60,7 +60,7 @@ public class CloudScript : MonoBehaviour
 	public virtual void MakeCloud(object sim)
 	{
 		Transform cloud = default(Transform);
-		cloud = defaultClouds[checked((int)(UnityEngine.Random.value * (float)defaultClouds.Length))];
+		cloud = defaultClouds[checked((int)(UnityEngine.Random.value * (float)defaultClouds.Length) % defaultClouds.Length)];
 		Vector3 position = default(Vector3);
 		// Each axis is uniform over the box. For example, x falls in -2000 to 7000.
 		position = new Vector3(UnityEngine.Random.value * (cloudAreaMax.x - cloudAreaMin.x) + cloudAreaMin.x, UnityEngine.Random.value * (cloudAreaMax.y - cloudAreaMin.y) + cloudAreaMin.y, UnityEngine.Random.value * (cloudAreaMax.z - cloudAreaMin.z) + cloudAreaMin.z);
@@ -69,7 +69,10 @@ public class CloudScript : MonoBehaviour
 		// Update passes 0, so ongoing clouds start fresh with no simulation ahead.
 		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", sim, 0)))
 		{
-			UnityRuntimeServices.Invoke(cloud.gameObject.GetComponent("EllipsoidParticleEmitter"), "Simulate", new object[1] { sim }, typeof(MonoBehaviour));
+			for (int i = 0; i < defaultClouds.Length; i = checked(i + 1))
+			{
+				UnityRuntimeServices.Invoke(defaultClouds[i].gameObject.GetComponent("EllipsoidParticleEmitter"), "Simulate", new object[1] { sim }, typeof(MonoBehaviour));
+			}
 		}
 	}
 }
