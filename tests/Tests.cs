@@ -78,7 +78,7 @@ public class JobTests
 		Assert.All(emitters, emitter => Assert.Equal(scene.clouds.cloudVelocity, emitter.worldVelocity));
 		Assert.Equal(201, emitters.Sum(emitter => emitter.particles.Count));
 		Assert.All(emitters.SelectMany(emitter => emitter.particles), particle => Assert.InRange(particle.y, 1000f, 1500f));
-		// Each cloud is aged by its own few seconds alone, so none has drifted far out of the box.
+		// No cloud is aged much past 10 seconds, so none has drifted far out of the box.
 		Assert.All(emitters.SelectMany(emitter => emitter.particles), particle => Assert.InRange(particle.x, -2200f, 7000f));
 		Host.Frame(0.2f);
 		Assert.Equal(201, emitters.Sum(emitter => emitter.particles.Count));
