@@ -208,7 +208,7 @@ public class CharacterScript : MonoBehaviour
 		// iTween calls this method by name on the target when the move ends. The GUI is shown only
 		// then, not during the flight.
 		moveParams.Add("oncomplete", "ShowConversationGUI");
-		moveParams.Add("oncompletetarget", ((Component)this).gameObject);
+		moveParams.Add("oncompletetarget", gameObject);
 		iTween.MoveTo(mainCamera, moveParams);
 		Hash rotateParams = new Hash();
 		rotateParams.Add("rotation", characterCamera.eulerAngles);
@@ -236,7 +236,7 @@ public class CharacterScript : MonoBehaviour
 		moveParams.Add("easeType", "easeInOutSine");
 		// Must match the callback's method name exactly as spelled.
 		moveParams.Add("oncomplete", "EndConverationCallback");
-		moveParams.Add("oncompletetarget", ((Component)this).gameObject);
+		moveParams.Add("oncompletetarget", gameObject);
 		iTween.MoveTo(mainCamera, moveParams);
 		Hash rotateParams = new Hash();
 		rotateParams.Add("rotation", originalMainCameraRotation);
@@ -297,7 +297,7 @@ public class CharacterScript : MonoBehaviour
 		int height = default(int);
 		height = Screen.height;
 		Rect screenRect = default(Rect);
-		screenRect = new Rect((float)width * leftFactor, (float)height * topFactor, (float)width * widthFactor, (float)height * heightFactor);
+		screenRect = new Rect(width * leftFactor, height * topFactor, width * widthFactor, height * heightFactor);
 		Rect position = default(Rect);
 		// The background box spans the full screen width over the same band as the text area.
 		position = new Rect(0f, screenRect.y, width, screenRect.height);

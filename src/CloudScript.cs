@@ -33,7 +33,7 @@ public class CloudScript : MonoBehaviour
 		while (cloudIndex < cloudCount)
 		{
 			// Sets every template's drift velocity, by default 10 units per second on -x and -z.
-			RuntimeServices.SetProperty(((Component)defaultClouds[cloudIndex]).gameObject.GetComponent("EllipsoidParticleEmitter"), "worldVelocity", cloudVelocity);
+			RuntimeServices.SetProperty(defaultClouds[cloudIndex].gameObject.GetComponent("EllipsoidParticleEmitter"), "worldVelocity", cloudVelocity);
 			cloudIndex = checked(cloudIndex + 1);
 		}
 		// Pre-fills the sky with 200 clouds at different ages. Simulate ages every cloud already
@@ -60,7 +60,7 @@ public class CloudScript : MonoBehaviour
 	public virtual void MakeCloud(object sim)
 	{
 		Transform cloud = default(Transform);
-		cloud = defaultClouds[checked((int)(UnityEngine.Random.value * (float)defaultClouds.Length) % defaultClouds.Length)];
+		cloud = defaultClouds[checked((int)(UnityEngine.Random.value * defaultClouds.Length) % defaultClouds.Length)];
 		Vector3 position = default(Vector3);
 		// Each axis is uniform over the box. For example, x falls in -2000 to 7000.
 		position = new Vector3(UnityEngine.Random.value * (cloudAreaMax.x - cloudAreaMin.x) + cloudAreaMin.x, UnityEngine.Random.value * (cloudAreaMax.y - cloudAreaMin.y) + cloudAreaMin.y, UnityEngine.Random.value * (cloudAreaMax.z - cloudAreaMin.z) + cloudAreaMin.z);
