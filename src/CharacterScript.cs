@@ -47,13 +47,11 @@ public class CharacterScript : MonoBehaviour
 		parser = new XMLParser();
 		XMLNode rootNode = default(XMLNode);
 		rootNode = parser.Parse(conversationXMLFile.text);
-		CharacterScript owner = default(CharacterScript);
 		Hash conversation = default(Hash);
-		owner = this;
 		conversation = new Hash();
 		conversation.Add("sceneList", new System.Collections.ArrayList());
 		conversation.Add("sceneData", new Hash());
-		owner.conversationObject = conversation;
+		conversationObject = conversation;
 		System.Collections.IEnumerator sceneEnumerator = default(System.Collections.IEnumerator);
 		// Scenes under the first conversation element only. The first scene listed becomes
 		// sceneList[0], where StartConversation always begins.
@@ -63,16 +61,14 @@ public class CharacterScript : MonoBehaviour
 			XMLNode sceneNode = default(XMLNode);
 			sceneNode = (XMLNode)RuntimeServices.Coerce(sceneEnumerator.Current, typeof(XMLNode));
 			Hash scene = default(Hash);
-			Hash sceneHash = default(Hash);
-			sceneHash = new Hash();
-			sceneHash.Add("name", sceneNode["@name"]);
-			sceneHash.Add("goto", sceneNode["@goto"]);
-			sceneHash.Add("flyTo", sceneNode["@flyTo"]);
-			sceneHash.Add("meditateTo", sceneNode["@meditateTo"]);
-			sceneHash.Add("lines", new System.Collections.ArrayList());
-			sceneHash.Add("gotos", new System.Collections.ArrayList());
-			sceneHash.Add("setGameVars", new System.Collections.ArrayList());
-			scene = sceneHash;
+			scene = new Hash();
+			scene.Add("name", sceneNode["@name"]);
+			scene.Add("goto", sceneNode["@goto"]);
+			scene.Add("flyTo", sceneNode["@flyTo"]);
+			scene.Add("meditateTo", sceneNode["@meditateTo"]);
+			scene.Add("lines", new System.Collections.ArrayList());
+			scene.Add("gotos", new System.Collections.ArrayList());
+			scene.Add("setGameVars", new System.Collections.ArrayList());
 			UnityRuntimeServices.Update(sceneEnumerator, sceneNode);
 			System.Collections.IEnumerator lineEnumerator = default(System.Collections.IEnumerator);
 			lineEnumerator = UnityRuntimeServices.GetEnumerator(sceneNode["line"]);
@@ -82,12 +78,10 @@ public class CharacterScript : MonoBehaviour
 				XMLNode lineNode = default(XMLNode);
 				lineNode = (XMLNode)RuntimeServices.Coerce(lineEnumerator.Current, typeof(XMLNode));
 				Hash line = default(Hash);
-				Hash lineHash = default(Hash);
-				lineHash = new Hash();
+				line = new Hash();
 				// Line and option text are trimmed at both ends so the XML can be indented freely.
-				lineHash.Add("text", RuntimeServices.Invoke(RuntimeServices.Invoke(lineNode["_text"], "TrimEnd", new object[0]), "TrimStart", new object[0]));
-				lineHash.Add("options", new System.Collections.ArrayList());
-				line = lineHash;
+				line.Add("text", RuntimeServices.Invoke(RuntimeServices.Invoke(lineNode["_text"], "TrimEnd", new object[0]), "TrimStart", new object[0]));
+				line.Add("options", new System.Collections.ArrayList());
 				UnityRuntimeServices.Update(lineEnumerator, lineNode);
 				System.Collections.IEnumerator optionEnumerator = default(System.Collections.IEnumerator);
 				optionEnumerator = UnityRuntimeServices.GetEnumerator(lineNode["option"]);
@@ -97,11 +91,9 @@ public class CharacterScript : MonoBehaviour
 					XMLNode optionNode = default(XMLNode);
 					optionNode = (XMLNode)RuntimeServices.Coerce(optionEnumerator.Current, typeof(XMLNode));
 					Hash option = default(Hash);
-					Hash optionHash = default(Hash);
-					optionHash = new Hash();
-					optionHash.Add("text", RuntimeServices.Invoke(RuntimeServices.Invoke(optionNode["_text"], "TrimEnd", new object[0]), "TrimStart", new object[0]));
-					optionHash.Add("goto", optionNode["@goto"]);
-					option = optionHash;
+					option = new Hash();
+					option.Add("text", RuntimeServices.Invoke(RuntimeServices.Invoke(optionNode["_text"], "TrimEnd", new object[0]), "TrimStart", new object[0]));
+					option.Add("goto", optionNode["@goto"]);
 					UnityRuntimeServices.Update(optionEnumerator, optionNode);
 					// The "condition" key is stored only when the attribute is present and
 					// non-empty. CheckOptionAvailability treats a missing key as always available.
@@ -137,11 +129,9 @@ public class CharacterScript : MonoBehaviour
 				XMLNode gameVarNode = default(XMLNode);
 				gameVarNode = (XMLNode)RuntimeServices.Coerce(gameVarEnumerator.Current, typeof(XMLNode));
 				Hash gameVar = default(Hash);
-				Hash gameVarHash = default(Hash);
-				gameVarHash = new Hash();
-				gameVarHash.Add("name", gameVarNode["@name"]);
-				gameVarHash.Add("value", gameVarNode["@value"]);
-				gameVar = gameVarHash;
+				gameVar = new Hash();
+				gameVar.Add("name", gameVarNode["@name"]);
+				gameVar.Add("value", gameVarNode["@value"]);
 				UnityRuntimeServices.Update(gameVarEnumerator, gameVarNode);
 				UnityRuntimeServices.Invoke(scene["setGameVars"], "Add", new object[1] { gameVar }, typeof(MonoBehaviour));
 			}
@@ -153,10 +143,8 @@ public class CharacterScript : MonoBehaviour
 				XMLNode gotoNode = default(XMLNode);
 				gotoNode = (XMLNode)RuntimeServices.Coerce(gotoEnumerator.Current, typeof(XMLNode));
 				Hash gotoEntry = default(Hash);
-				Hash gotoHash = default(Hash);
-				gotoHash = new Hash();
-				gotoHash.Add("sceneName", gotoNode["@sceneName"]);
-				gotoEntry = gotoHash;
+				gotoEntry = new Hash();
+				gotoEntry.Add("sceneName", gotoNode["@sceneName"]);
 				UnityRuntimeServices.Update(gotoEnumerator, gotoNode);
 				if (RuntimeServices.ToBool(gotoNode["@condition"]))
 				{
@@ -344,7 +332,6 @@ public class CharacterScript : MonoBehaviour
 		else
 		{
 			string buttonText = default(string);
-			buttonText = null;
 			// On the last line the label announces what follows. It uses the same priority as the
 			// click handling below: goto, then flyTo, then meditateTo, then end.
 			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", checked(lineCounter + 1), UnityRuntimeServices.GetProperty(scene["lines"], "Count"))))
