@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in keeps its world in statics: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	private static Example Talk(params string[] commands)
 	{
